@@ -140,7 +140,8 @@ namespace SigmaDrawerElement
             setting.IndentChars = "    ";
             setting.NewLineChars = "\r\n";
             // Encoding.Default is used both for writing and for decoding the bytes back below, so
-            // the two must stay the same.
+            // the two must stay the same. Where it is UTF-8 its byte order mark is dropped after
+            // decoding, so that the text loads back.
             setting.Encoding = Encoding.Default;
             setting.OmitXmlDeclaration = true;
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(); using (XmlWriter writer = XmlWriter.Create(memoryStream, setting))
@@ -153,18 +154,16 @@ namespace SigmaDrawerElement
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(DrawerElementProperty));
                 xmlSerializer.Serialize(writer, element, xsn);
             }
-            string info = Encoding.Default.GetString(memoryStream.ToArray());
+            string info = Encoding.Default.GetString(memoryStream.ToArray()).TrimStart('\uFEFF');
             if (element.CurveStyle != null)
             {
                 int pos = info.LastIndexOf("</Element>");
-                // string.Insert returns a new string, and its result is discarded here, so info
-                // comes back unchanged.
-                info.Insert(pos, "<HowToViewCurve />" + Environment.NewLine);
+                info = info.Insert(pos, "<HowToViewCurve />" + Environment.NewLine);
             }
             else if (element.PointStyle != null)
             {
                 int pos = info.LastIndexOf("</Element>");
-                info.Insert(pos, "<HowToViewPoint />" + Environment.NewLine);
+                info = info.Insert(pos, "<HowToViewPoint />" + Environment.NewLine);
             }
             return info;
         }

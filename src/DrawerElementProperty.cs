@@ -98,10 +98,14 @@ namespace SigmaDrawerElement
         }
 
         /// <summary>
-        /// 颜色
+        /// 颜色: the Color attribute as a number; text that is no integer reads as 0.
         /// </summary>
         [XmlIgnore]
-        public int ColorRef { get; set; }
+        public int ColorRef
+        {
+            get => int.TryParse(ColorRgb, out int color) ? color : 0;
+            set => ColorRgb = value.ToString();
+        }
 
         /// <summary>
         /// 图层Id

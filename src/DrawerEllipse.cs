@@ -2,6 +2,7 @@ using EltaVik.SigmaDrawerStyle;
 using EltaVik.SigmaDrawerStyle.Converter;
 using EltaVikDrawLib;
 using SigmaDrawerElement.Converter;
+using SigmaDrawerElement.Descriptor;
 using SigmaDrawerStyle;
 using System.ComponentModel;
 using System.Drawing.Design;
@@ -12,6 +13,7 @@ namespace SigmaDrawerElement
     /// <summary>
     /// 椭圆
     /// </summary>
+    [DrawerEllipseInfo]
     [TypeConverter(typeof(PropertySorter))]
     public class DrawerEllipse : ElementBase
     {
@@ -42,7 +44,7 @@ namespace SigmaDrawerElement
         /// 颜色属性
         /// </summary>
         [XmlIgnore]
-        [Category("圆")]
+        [Category("基本信息")]
         [DisplayName("颜色")]
         [PropertyOrder(4)]
         public Color LineColor
@@ -54,7 +56,7 @@ namespace SigmaDrawerElement
         /// 圆心坐标
         /// </summary>
         [XmlIgnore]
-        [Category("圆")]
+        [Category("基本信息")]
         [DisplayName("圆心坐标")]
         [PropertyOrder(0)]
         [TypeConverter(typeof(PropertyPointConvert))]
@@ -67,7 +69,7 @@ namespace SigmaDrawerElement
         /// 圆形大小
         /// </summary>
         [XmlIgnore]
-        [Category("圆")]
+        [Category("基本信息")]
         [DisplayName("半径")]
         [PropertyOrder(1)]
         [TypeConverter(typeof(PropertyRadiusConvert))]
@@ -83,7 +85,7 @@ namespace SigmaDrawerElement
         /// 曲线宽度
         /// </summary>
         [XmlIgnore]
-        [Category("圆")]
+        [Category("基本信息")]
         [DisplayName("曲线宽度")]
         [PropertyOrder(2)]
         public double Width
@@ -96,7 +98,7 @@ namespace SigmaDrawerElement
         /// 宽度定位
         /// </summary>
         [XmlIgnore]
-        [Category("圆")]
+        [Category("基本信息")]
         [DisplayName("宽度定位")]
         [PropertyOrder(3)]
         [TypeConverter(typeof(EllipseStyleConverter))]

@@ -46,7 +46,7 @@ namespace SigmaDrawerElement
                 {
                     // Parse failures are swallowed and fewer than four numbers are ignored,
                     // leaving Range as it was; values beyond four are ignored too.
-                    double[] paraArray = value.Split(",").Select(double.Parse).ToArray();
+                    double[] paraArray = value.Split(',').Select(double.Parse).ToArray();
                     if (paraArray.Length >= 4)
                     {
                         Range = RectangleD.FromLTRB(paraArray[0], paraArray[1], paraArray[2], paraArray[3]);

@@ -46,15 +46,13 @@ namespace SigmaDrawerElement
             string result = sb.ToString();
             if (CurveStyle != null)
             {
-                // Insert returns a new string and its result is not assigned, so the returned text
-                // is left unchanged here.
                 int lastIndex = result.LastIndexOf("</Layer>");
-                result.Insert(lastIndex, "<HowToViewCurve />" + Environment.NewLine);
+                result = result.Insert(lastIndex, "<HowToViewCurve />" + Environment.NewLine);
             }
             else if(PointStyle != null)
             {
                 int lastIndex = result.LastIndexOf("</Layer>");
-                result.Insert(lastIndex, "<HowToViewPoint />" + Environment.NewLine);
+                result = result.Insert(lastIndex, "<HowToViewPoint />" + Environment.NewLine);
             }
             return result;
         }

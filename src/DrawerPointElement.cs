@@ -27,7 +27,7 @@ namespace SigmaDrawerElement
         /// <summary>
         /// This constructor leaves ElementType unset, unlike the parameterless one.
         /// </summary>
-        public DrawerPoint(string name, double x, double y, double z, double angle)
+        public DrawerPoint(string name, double x, double y, double z = -1e101, double angle = 0)
         {
             Name = name;
             X = x;

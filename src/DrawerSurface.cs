@@ -631,13 +631,13 @@ public class DrawerSurface:ElementBase
     }
 
     /// <summary>
-    /// Copies into the existing colorItems and then makes MeshColor.Items that same instance, so
-    /// later changes through either reference affect both.
+    /// Copies into the existing colorItems and from there into MeshColor.Items, which stays a list
+    /// of its own: Items clears colorItems before it refills it from MeshColor.Items.
     /// </summary>
     public void SetColors(GradientColors colors)
     {
         colorItems.CloneFrom(colors);
-        MeshColor.Items=colorItems;
+        MeshColor.Items.CloneFrom(colorItems);
         RulerRangeZ.Zmin=colorItems.ZMin;
         RulerRangeZ.Zmax=colorItems.ZMax;
     }

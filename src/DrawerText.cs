@@ -99,7 +99,7 @@ public class DrawerText : ElementBase
         {
             // Always rebuilt from NameFont, so the serialised LogFont is the only source of the
             // font and the cached field is overwritten on every read.
-            _TextFont = Font.FromLogFont(NameFont);
+            _TextFont = LogFontConverter.convert(NameFont);
             return _TextFont;
         }
         set

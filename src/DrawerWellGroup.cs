@@ -78,9 +78,15 @@ namespace SigmaDrawerElement
                 }
             }
 
-            // Moves the branches and the group point by WellPoint. Offset also moves WellPoint
-            // itself, by its own coordinates.
-            this.Offset(Parameter.WellPoint.X, Parameter.WellPoint.Y);
+            // Puts the group point on WellPoint and moves the branches by it; WellPoint itself
+            // stays, so every call lays the same points out.
+            X = Parameter.WellPoint.X;
+            Y = Parameter.WellPoint.Y;
+            foreach (var w in WellBranches)
+            {
+                w.PointStart.Offset(X, Y);
+                w.PointEnd.Offset(X, Y);
+            }
 
             return true;
         }

@@ -164,6 +164,31 @@ public enum ProportionStyle
 /// Bit groups: display speed, read mode, normalisation (ALL 0xE0) and view mode (ALL 0xF00), each
 /// ORed in its own range.
 /// </summary>
+/// <summary>
+/// Solid modes of a seismic section, numbered in order, and the view flags that Base.Flag holds
+/// for them in the bits above SectionStyle's (ViewMask).
+/// </summary>
+public enum SectionViewMode
+{
+    Black,
+    Red,
+    Blue,
+    Green,
+    Yellow,
+    RedGreen,
+    RedBlue,
+    Epidemic,
+    RedYellow,
+    ViewBlack = 0x1000,
+    ViewRed = 0x2000,
+    ViewBlue = 0x4000,
+    ViewGreen = 0x8000,
+    ViewYellow = 0x10000,
+    ViewRedGreen = 0x20000,
+    ViewRedBlue = 0x40000,
+    ViewMask = 0x7F000
+}
+
 public enum SectionStyle
 {
     SECTION_DISPLAY_FAST = 0x0001,

@@ -919,14 +919,14 @@ namespace SigmaDrawerElement
         }
 
         /// <summary>
-        /// Copies the stops into the cached list and then makes MeshColor.Items that same instance.
-        /// After this call, edits through GridColorItems and MeshColor.Items affect one shared
-        /// list.
+        /// Copies the stops into the cached list and from there into MeshColor.Items, which stays a
+        /// list of its own: GridColorItems clears the cached list before it refills it from
+        /// MeshColor.Items.
         /// </summary>
         public void SetColors(GradientColors colors)
         {
             colorItems.CloneFrom(colors);
-            MeshColor.Items = colorItems;
+            MeshColor.Items.CloneFrom(colorItems);
             // The legend range follows the range carried by the supplied colours, not RangeZ.
             RulerRangeZ.Zmin = colorItems.ZMin;
             RulerRangeZ.Zmax = colorItems.ZMax;
