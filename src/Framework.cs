@@ -164,6 +164,23 @@ public enum ProportionStyle
 /// Bit groups: display speed, read mode, normalisation (ALL 0xE0) and view mode (ALL 0xF00), each
 /// ORed in its own range.
 /// </summary>
+public enum SectionStyle
+{
+    SECTION_DISPLAY_FAST = 0x0001,
+    SECTION_DISPLAY_SLOW = 0x0002,
+    SECTION_READ_DEFAULT = 0x0004,
+    SECTION_READ_LOADALL = 0x0008,
+    SECTION_ONLY_REFLASH = 0x0010,
+    SECTION_UNIFORM_MAX = 0x0020,
+    SECTION_UNIFORM_RMS = 0x0040,
+    SECTION_UNIFORM_MEAN = 0x0080,
+    SECTION_UNIFORM_ALL = 0x00E0,
+    SECTION_VIEW_WIGGLE = 0x0100,
+    SECTION_VIEW_POSITIVE_FILL = 0x0200,
+    SECTION_VIEW_NEGATIVE_FILL = 0x0400,
+    SECTION_VIEW_VARIABLE_DENSITY = 0x0800,
+    SECTION_VIEW_ALL = 0x0F00
+}
 /// <summary>
 /// Solid modes of a seismic section, numbered in order, and the view flags that Base.Flag holds
 /// for them in the bits above SectionStyle's (ViewMask).
@@ -189,23 +206,6 @@ public enum SectionViewMode
     ViewMask = 0x7F000
 }
 
-public enum SectionStyle
-{
-    SECTION_DISPLAY_FAST = 0x0001,
-    SECTION_DISPLAY_SLOW = 0x0002,
-    SECTION_READ_DEFAULT = 0x0004,
-    SECTION_READ_LOADALL = 0x0008,
-    SECTION_ONLY_REFLASH = 0x0010,
-    SECTION_UNIFORM_MAX = 0x0020,
-    SECTION_UNIFORM_RMS = 0x0040,
-    SECTION_UNIFORM_MEAN = 0x0080,
-    SECTION_UNIFORM_ALL = 0x00E0,
-    SECTION_VIEW_WIGGLE = 0x0100,
-    SECTION_VIEW_POSITIVE_FILL = 0x0200,
-    SECTION_VIEW_NEGATIVE_FILL = 0x0400,
-    SECTION_VIEW_VARIABLE_DENSITY = 0x0800,
-    SECTION_VIEW_ALL = 0x0F00
-}
 [Serializable]
 public enum WellModeEnum
 {

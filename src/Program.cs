@@ -25,6 +25,7 @@ namespace SigmaDrawerElement
             {
                 return;
             }
+            property.Element.Layer = property.Layer;
             var form = new Form { Text = Path.GetFileName(path) };
             form.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = property.Element });
             form.FormClosed += (sender, e) => File.WriteAllText(path, DrawerElementHelp.Serialize(property));
