@@ -205,7 +205,6 @@ public enum SectionViewMode
     ViewRedBlue = 0x40000,
     ViewMask = 0x7F000
 }
-
 [Serializable]
 public enum WellModeEnum
 {
