@@ -57,11 +57,11 @@ namespace EltaVik.SigmaDrawerStyle
         [XmlText]
         public string Text
         {
-            get => $"{range.Left},{range.Bottom} {range.Right},{range.Top}";
+            get => FormattableString.Invariant($"{range.Left},{range.Bottom} {range.Right},{range.Top}");
             set
             {
                 // Text with other than four numbers leaves the corners as they are.
-                double[] numbers = DrawerNumbers.Parse(value);
+                double[] numbers = DrawerNumbers.Parse(value, CultureInfo.InvariantCulture);
                 if (numbers.Length == 4)
                 {
                     Create(numbers[0], numbers[2], numbers[1], numbers[3]);
@@ -85,10 +85,10 @@ namespace EltaVik.SigmaDrawerStyle
         [System.ComponentModel.Browsable(false)]
         public string Text
         {
-            get => $"{X},{Y}";
+            get => FormattableString.Invariant($"{X},{Y}");
             set
             {
-                double[] numbers = DrawerNumbers.Parse(value);
+                double[] numbers = DrawerNumbers.Parse(value, CultureInfo.InvariantCulture);
                 if (numbers.Length >= 2)
                 {
                     X = numbers[0];
@@ -121,10 +121,10 @@ namespace EltaVik.SigmaDrawerStyle
         [System.ComponentModel.Browsable(false)]
         public string Text
         {
-            get => $"{X},{Y},{Z}";
+            get => FormattableString.Invariant($"{X},{Y},{Z}");
             set
             {
-                double[] numbers = DrawerNumbers.Parse(value);
+                double[] numbers = DrawerNumbers.Parse(value, CultureInfo.InvariantCulture);
                 if (numbers.Length >= 3)
                 {
                     X = numbers[0];

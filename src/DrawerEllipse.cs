@@ -6,6 +6,7 @@ using SigmaDrawerElement.Descriptor;
 using SigmaDrawerStyle;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace SigmaDrawerElement
@@ -141,7 +142,8 @@ namespace SigmaDrawerElement
 
         /// <summary>
         /// The XML text is "cx,cy px,py", where the second point is the center plus the radius.
-        /// Example: center 5,5 with radius 2,3 is written as "5,5 7,8".
+        /// Example: center 5,5 with radius 2,3 is written as "5,5 7,8". Numbers are written and
+        /// read with a decimal point, whatever the current culture.
         /// </summary>
         [XmlText]
         [Browsable(false)]
@@ -149,7 +151,7 @@ namespace SigmaDrawerElement
         {
             get
             {
-                return string.Format("{0},{1} {2},{3}", this.CenterPoint.X, this.CenterPoint.Y, this.CenterPoint.X + this.RadiusSize.X, this.CenterPoint.Y + this.RadiusSize.Y);
+                return string.Format(CultureInfo.InvariantCulture, "{0},{1} {2},{3}", this.CenterPoint.X, this.CenterPoint.Y, this.CenterPoint.X + this.RadiusSize.X, this.CenterPoint.Y + this.RadiusSize.Y);
             }
             set
             {
@@ -158,9 +160,9 @@ namespace SigmaDrawerElement
                 string[] arr = value.Split(new string[] { ",", " ", "	" }, StringSplitOptions.RemoveEmptyEntries);
                 if (arr.Length == 4)
                 {
-                    this.CenterPoint = new PropertyPoint(Convert.ToDouble(arr[0]), Convert.ToDouble(arr[1]));
-                    double x2 = Convert.ToDouble(arr[2]);
-                    double y2 = Convert.ToDouble(arr[3]);
+                    this.CenterPoint = new PropertyPoint(Convert.ToDouble(arr[0], CultureInfo.InvariantCulture), Convert.ToDouble(arr[1], CultureInfo.InvariantCulture));
+                    double x2 = Convert.ToDouble(arr[2], CultureInfo.InvariantCulture);
+                    double y2 = Convert.ToDouble(arr[3], CultureInfo.InvariantCulture);
                     this.RadiusSize = new PropertyRadius(x2 - this.CenterPoint.X, y2 - this.CenterPoint.Y);
                 }
             }

@@ -214,8 +214,6 @@ namespace SigmaDrawerElement
         [PropertyOrder(2)]
         public double FrameThickness
         {
-            // Frame, Base and Other are only created by XML loading; a new grid has them null, so
-            // these properties throw until loaded.
             get { return Frame.Thickness; }
             set { Frame.Thickness = value; }
         }
@@ -298,15 +296,15 @@ namespace SigmaDrawerElement
 
         [XmlElement]
         [Browsable(false)]
-        public FrameGridBase Base { get; set; }
+        public FrameGridBase Base { get; set; } = new FrameGridBase();
 
         [XmlElement]
         [Browsable(false)]
-        public FrameGridOther Other { get; set; }
+        public FrameGridOther Other { get; set; } = new FrameGridOther();
 
         [XmlElement]
         [Browsable(false)]
-        public FrameGridOuter Frame { get; set; }
+        public FrameGridOuter Frame { get; set; } = new FrameGridOuter();
     }
 
     public class FrameGridBase

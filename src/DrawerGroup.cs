@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Serialization;
 using EltaVikDrawLib;
@@ -38,15 +39,16 @@ namespace SigmaDrawerElement
         [XmlElement("Range")]
         public string RangeProxy
         { 
-            // Text order is Left, Top, Right, Bottom, the same order FromLTRB reads back.
-            get => $"{Range.Left}, {Range.Top}, {Range.Right}, {Range.Bottom}";
+            // Text order is Left, Top, Right, Bottom, the same order FromLTRB reads back, with a
+            // decimal point whatever the culture.
+            get => FormattableString.Invariant($"{Range.Left}, {Range.Top}, {Range.Right}, {Range.Bottom}");
             set
             {
                 try
                 {
                     // Parse failures are swallowed and fewer than four numbers are ignored,
                     // leaving Range as it was; values beyond four are ignored too.
-                    double[] paraArray = value.Split(',').Select(double.Parse).ToArray();
+                    double[] paraArray = value.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
                     if (paraArray.Length >= 4)
                     {
                         Range = RectangleD.FromLTRB(paraArray[0], paraArray[1], paraArray[2], paraArray[3]);

@@ -86,7 +86,8 @@ namespace SigmaDrawerElement
                 sb.AppendLine("Pline");
             else
                 sb.AppendLine($"Pline.{Name}");
-            sb.AppendLine(coord);
+            // The coordinate text already ends each of its lines with a line break.
+            sb.Append(coord);
             // A blank line follows each polyline block as a separator.
             sb.AppendLine();
             return sb.ToString();

@@ -25,9 +25,10 @@ namespace SigmaDrawerElement
         }
 
         /// <summary>
-        /// This constructor leaves ElementType unset, unlike the parameterless one.
+        /// Sets ElementType through the parameterless constructor.
         /// </summary>
         public DrawerPoint(string name, double x, double y, double z = -1e101, double angle = 0)
+            : this()
         {
             Name = name;
             X = x;

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using EltaVik.SigmaDrawerStyle;
 using EltaVik.SigmaDrawerUtil;
@@ -313,10 +314,11 @@ public class DrawerSurface:ElementBase
             _RangeZ.Zmin=value.Zmin;
             _RangeZ.Zmax=value.Zmax;
             // With auto-update on, the ruler range follows the data range; RulerRangeZ's setter
-            // then pushes the values into ColorRuler.RangeZ for serialization.
+            // then pushes the values into ColorRuler.RangeZ for serialization. The ruler gets a
+            // copy, so that ruler edits leave the data range alone.
             if(AutoUpdate)
             {
-                RulerRangeZ=_RangeZ;
+                RulerRangeZ=new ValueRange(_RangeZ.Zmin,_RangeZ.Zmax);
             }
         }
     }
@@ -625,8 +627,8 @@ public class DrawerSurface:ElementBase
             // the serialized stops in step with what was edited.
             colorItems=value;
             MeshColor.Items.CloneFrom(colorItems);
-            RulerRangeZ.Zmin=colorItems.ZMin;
-            RulerRangeZ.Zmax=colorItems.ZMax;
+            ColorRuler.RangeZ.Zmin=colorItems.ZMin;
+            ColorRuler.RangeZ.Zmax=colorItems.ZMax;
         }
     }
 
@@ -638,8 +640,8 @@ public class DrawerSurface:ElementBase
     {
         colorItems.CloneFrom(colors);
         MeshColor.Items.CloneFrom(colorItems);
-        RulerRangeZ.Zmin=colorItems.ZMin;
-        RulerRangeZ.Zmax=colorItems.ZMax;
+        ColorRuler.RangeZ.Zmin=colorItems.ZMin;
+        ColorRuler.RangeZ.Zmax=colorItems.ZMax;
     }
 
 
@@ -739,17 +741,17 @@ public class DrawerSurface:ElementBase
                 {
                     // Serialized as two corners "x1,y1 x2,y2"; the second corner is Point plus
                     // RulerSize, e.g. point 10,20 with size 5x3 gives "10,20 15,23".
-                    return $"{Point.X},{Point.Y} {Point.X + RulerSize.Width},{Point.Y + RulerSize.Height}";
+                    return FormattableString.Invariant($"{Point.X},{Point.Y} {Point.X + RulerSize.Width},{Point.Y + RulerSize.Height}");
                 }
                 set
                 {
                     string[] result=value.Split(new[] { ",", " ", "\t" },StringSplitOptions.RemoveEmptyEntries);
                     if(result.Length==4)
                     {
-                        Point.X=Convert.ToDouble(result[0]);
-                        Point.Y=Convert.ToDouble(result[1]);
-                        var x=Convert.ToDouble(result[2]);
-                        var y=Convert.ToDouble(result[3]);
+                        Point.X=Convert.ToDouble(result[0],CultureInfo.InvariantCulture);
+                        Point.Y=Convert.ToDouble(result[1],CultureInfo.InvariantCulture);
+                        var x=Convert.ToDouble(result[2],CultureInfo.InvariantCulture);
+                        var y=Convert.ToDouble(result[3],CultureInfo.InvariantCulture);
                         // Size is recovered as second corner minus first, the reverse of the
                         // getter.
                         RulerSize=new System.Drawing.SizeF((float)(x-Point.X),(float)(y-Point.Y));

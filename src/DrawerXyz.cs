@@ -4,6 +4,7 @@ using EltaVikDrawLib;
 using SigmaDrawerStyle;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Xml.Serialization;
 using static EltaVikDrawLib.MemoryDrawTool;
 
@@ -88,9 +89,8 @@ public class DrawerXyzBase
     {
         get
         {
-            // Written in the form "x,y,z". A culture whose decimal separator is a comma would
-            // produce extra parts here.
-            return $"{X},{Y},{Z}";
+            // Written in the form "x,y,z", with a decimal point whatever the culture.
+            return FormattableString.Invariant($"{X},{Y},{Z}");
         }
         set
         {
@@ -105,9 +105,9 @@ public class DrawerXyzBase
                 return;
             }
 
-            X = Convert.ToDouble(values[0]);
-            Y = Convert.ToDouble(values[1]);
-            Z = Convert.ToDouble(values[2]);
+            X = Convert.ToDouble(values[0], CultureInfo.InvariantCulture);
+            Y = Convert.ToDouble(values[1], CultureInfo.InvariantCulture);
+            Z = Convert.ToDouble(values[2], CultureInfo.InvariantCulture);
         }
     }
 

@@ -226,8 +226,6 @@ namespace SigmaDrawerElement
         [PropertyOrderAttribute(2)]
         public double FrameThickness
         {
-            // Frame is not created lazily, so these frame properties require a deserialized or
-            // assigned Frame.
             get => Frame.Thickness;
             set => Frame.Thickness = value;
         }
@@ -264,10 +262,21 @@ namespace SigmaDrawerElement
         }
         [Browsable(false)]
         [XmlElement]
-        public FrameNetBase Base { get; set; }
+        public FrameNetBase Base
+        {
+            get => _base;
+            set
+            {
+                // The Color attribute is read before the Base element, so a Base that replaces
+                // another keeps its color.
+                if (value != null && _base != null) value.FrameNetColor = _base.FrameNetColor;
+                _base = value;
+            }
+        }
+        private FrameNetBase _base = new FrameNetBase();
         [XmlElement]
         [Browsable(false)]
-        public FrameNetOuter Frame { get; set; }
+        public FrameNetOuter Frame { get; set; } = new FrameNetOuter();
     }
 
     /// <summary>

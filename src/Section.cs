@@ -1,6 +1,7 @@
 using EltaVik.SigmaDrawerStyle;
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using EltaVik;
 using EltaVikDrawLib;
 using SigmaDrawerElement.Converter;
@@ -41,8 +42,8 @@ namespace SigmaDrawerElement
 
             get
             {
-                // Writes "X,Y" using the current culture's number format, for example "120.5,88".
-                return this.Coordinate.X.ToString() + "," + this.Coordinate.Y.ToString();
+                // Writes "X,Y" with a decimal point whatever the culture, for example "120.5,88".
+                return this.Coordinate.X.ToString(CultureInfo.InvariantCulture) + "," + this.Coordinate.Y.ToString(CultureInfo.InvariantCulture);
             }
             set
             {
@@ -53,8 +54,8 @@ namespace SigmaDrawerElement
                     string[] data = value.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
                     if (data.Length > 1)
                     {
-                        this.Coordinate.X = Convert.ToDouble(data[0]);
-                        this.Coordinate.Y = Convert.ToDouble(data[1]);
+                        this.Coordinate.X = Convert.ToDouble(data[0], CultureInfo.InvariantCulture);
+                        this.Coordinate.Y = Convert.ToDouble(data[1], CultureInfo.InvariantCulture);
                     }
                 }
             }

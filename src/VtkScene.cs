@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
@@ -737,6 +738,7 @@ namespace SigmaDrawerElement
         [PropertyOrder(170)]
         [DisplayName("井别颜色")]
         [TypeConverter(typeof(WellTypeColorCollectionConverter))]
+        [XmlIgnore]
         public WellTypeColorCollection WellTypeColorList
         {
             get => wellTypeList;
@@ -747,6 +749,25 @@ namespace SigmaDrawerElement
                 if (wellTypeList != value)
                 {
                     wellTypeList = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// WellTypeColorList in XML. The serializer hands a loaded array to the setter, so the
+        /// saved types replace the default ones instead of being added after them.
+        /// </summary>
+        [XmlArray("WellTypeColorList")]
+        [Browsable(false)]
+        public WellTypeColorItem[] WellTypeColorArray
+        {
+            get => wellTypeList.ToArray();
+            set
+            {
+                wellTypeList.Clear();
+                foreach (var item in value)
+                {
+                    wellTypeList.Add(item);
                 }
             }
         }
@@ -901,8 +922,8 @@ namespace SigmaDrawerElement
 
                 // The ramp and the legend are given the same bounds, so the legend labels match
                 // the colours drawn.
-                colorItems.ZMin = RulerRangeZ.Zmin = min;
-                colorItems.ZMax = RulerRangeZ.Zmax = max;
+                colorItems.ZMin = ColorRuler.RangeZ.Zmin = min;
+                colorItems.ZMax = ColorRuler.RangeZ.Zmax = max;
 
                 return colorItems;
             }
@@ -913,8 +934,8 @@ namespace SigmaDrawerElement
                 // until this setter runs again.
                 colorItems = value;
                 MeshColor.Items.CloneFrom(colorItems);
-                RulerRangeZ.Zmin = colorItems.ZMin;
-                RulerRangeZ.Zmax = colorItems.ZMax;
+                ColorRuler.RangeZ.Zmin = colorItems.ZMin;
+                ColorRuler.RangeZ.Zmax = colorItems.ZMax;
             }
         }
 
@@ -928,8 +949,8 @@ namespace SigmaDrawerElement
             colorItems.CloneFrom(colors);
             MeshColor.Items.CloneFrom(colorItems);
             // The legend range follows the range carried by the supplied colours, not RangeZ.
-            RulerRangeZ.Zmin = colorItems.ZMin;
-            RulerRangeZ.Zmax = colorItems.ZMax;
+            ColorRuler.RangeZ.Zmin = colorItems.ZMin;
+            ColorRuler.RangeZ.Zmax = colorItems.ZMax;
         }
         #endregion
 
@@ -958,9 +979,9 @@ namespace SigmaDrawerElement
                 // holders of the old reference see the new bounds. A null value throws here.
                 rangeZ.Zmin = value.Zmin;
                 rangeZ.Zmax = value.Zmax;
-                // Keeps the legend range in step with the surface Z range. The ruler setter stores
-                // this same instance, so both properties then share one object.
-                RulerRangeZ = rangeZ;
+                // Keeps the legend range in step with the surface Z range. The ruler gets a copy,
+                // so that legend edits leave the surface Z range alone.
+                RulerRangeZ = new ValueRange(rangeZ.Zmin, rangeZ.Zmax);
             }
         }
 
@@ -974,7 +995,7 @@ namespace SigmaDrawerElement
         [XmlElement("ColorRuler")]
         [Browsable(false)]
         [TypeConverter(typeof(BaseExpandableConverter))]
-        SfColorRuler ColorRuler { get; set; } = new SfColorRuler();
+        public SfColorRuler ColorRuler { get; set; } = new SfColorRuler();
 
         #region 颜色标尺
         ValueRange rulerRangeZ;
@@ -985,7 +1006,7 @@ namespace SigmaDrawerElement
         [ReadOnly(false)]
         [PropertyOrder(577)]
         [TypeConverter(typeof(PropertyRangeConvert))]
-        ValueRange RulerRangeZ
+        public ValueRange RulerRangeZ
         {
             // The persisted ColorRuler.RangeZ is the source of truth. Every read overwrites the
             // cached bounds from it, so changes made only to the cached object do not survive the
@@ -1013,7 +1034,7 @@ namespace SigmaDrawerElement
 
         [Serializable]
         [DisplayName("颜色标尺")]
-        class SfColorRuler
+        public class SfColorRuler
         {
             [XmlElement("Coordinate")]
             [TypeConverter(typeof(BaseExpandableConverter))]
@@ -1049,7 +1070,7 @@ namespace SigmaDrawerElement
                         // Written as "x0,y0 x1,y1", meaning the lower-left point and the point
                         // offset by the ruler size. For example, Point (10,20) with size 30×200
                         // gives "10,20 40,220".
-                        return $"{Point.X},{Point.Y} {Point.X + RulerSize.Width},{Point.Y + RulerSize.Height}";
+                        return FormattableString.Invariant($"{Point.X},{Point.Y} {Point.X + RulerSize.Width},{Point.Y + RulerSize.Height}");
                     }
                     set
                     {
@@ -1059,10 +1080,10 @@ namespace SigmaDrawerElement
                         var strs = value.Split(new string[] { ",", " ", "\t" }, StringSplitOptions.RemoveEmptyEntries);
                         if (strs.Length == 4)
                         {
-                            Point.X = Convert.ToDouble(strs[0]);
-                            Point.Y = Convert.ToDouble(strs[1]);
-                            var xMax = Convert.ToDouble(strs[2]);
-                            var yMax = Convert.ToDouble(strs[3]);
+                            Point.X = Convert.ToDouble(strs[0], CultureInfo.InvariantCulture);
+                            Point.Y = Convert.ToDouble(strs[1], CultureInfo.InvariantCulture);
+                            var xMax = Convert.ToDouble(strs[2], CultureInfo.InvariantCulture);
+                            var yMax = Convert.ToDouble(strs[3], CultureInfo.InvariantCulture);
 
                             // Stores the size as the difference between the corners. "10,20
                             // 40,220" gives a width of 30 and a height of 200. The size is

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.ComponentModel;
 
 namespace SigmaDrawerElement.Descriptor
@@ -10,13 +11,19 @@ namespace SigmaDrawerElement.Descriptor
     public abstract class BaseDescriptorAttribute : Attribute
     {
         /// <summary>
+        /// The types a provider was registered for, each with its descriptor type.
+        /// </summary>
+        private static readonly ConcurrentDictionary<Type, Type> registered = new ConcurrentDictionary<Type, Type>();
+
+        /// <summary>
         /// Registers a provider for t at attribute construction; the check skips registering when
-        /// the current provider is already of descriptorType.
+        /// one was already registered for t, as the attribute is constructed each time the
+        /// attributes of the class are read.
         /// </summary>
         protected BaseDescriptorAttribute(Type t, Type descriptorType)
         {
             //添加提供类
-            if (TypeDescriptor.GetProvider(t).GetType() != descriptorType)
+            if (registered.TryAdd(t, descriptorType))
             {
                 // The new provider wraps whatever provider t had, so earlier registrations still
                 // supply the underlying descriptor.

@@ -66,9 +66,10 @@ public class ElementRulesTests
     {
         Assert.Equal("3dPoint 1,2,3 0 A", new DrawerPoint("A", 1, 2, 3).ToDfdString());
         Assert.Equal("3dPoint 1,2,-1E+101 30 B", new DrawerPoint("B", 1, 2, angle: 30).ToDfdString());
+        Assert.Equal(EltaVikDrawLib.DrawElementType.Point, new DrawerPoint("C", 1, 2).ElementType);
 
         var pline = new DrawerPline { Name = "F1", Coordinate = "1 2\n3 4" };
-        Assert.Equal($"Pline.F1{NewLine}1 2{NewLine}3 4{NewLine}{NewLine}{NewLine}", pline.ToDfdString());
+        Assert.Equal($"Pline.F1{NewLine}1 2{NewLine}3 4{NewLine}{NewLine}", pline.ToDfdString());
         pline.Name = null;
         Assert.StartsWith($"Pline{NewLine}1 2", pline.ToDfdString());
         Assert.Equal(string.Empty, new DrawerPline().ToDfdString());
@@ -145,19 +146,26 @@ public class ElementRulesTests
         surface.RangeZ = new ValueRange(10, 90);
         Assert.Equal((10.0, 90.0), (surface.ColorRuler.RangeZ.Zmin, surface.ColorRuler.RangeZ.Zmax));
 
-        var colors = new GradientColors();
+        var colors = new GradientColors { ZMin = 0, ZMax = 100 };
         colors.AddRange(new[] { 5, 60 }.Select(z => new GradientColorItem { Z = z }));
         surface.SetColors(colors);
+        // The ruler takes the colours' range, and the data range stays as it was set.
+        Assert.Equal((0.0, 100.0), (surface.RulerRangeZ.Zmin, surface.RulerRangeZ.Zmax));
+        Assert.Equal((10.0, 90.0), (surface.RangeZ.Zmin, surface.RangeZ.Zmax));
         surface.RangeZ = new ValueRange(0, 0);
         Assert.Equal((5.0, 60.0), (surface.Items.ZMin, surface.Items.ZMax));
         Assert.Equal(2, surface.MeshColor.Items.Count);
+        colors.ZMax = 80;
+        surface.Items = colors;
+        Assert.Equal((0.0, 80.0), (surface.ColorRuler.RangeZ.Zmin, surface.ColorRuler.RangeZ.Zmax));
     }
 
     [Fact]
     public void GridAndNetKeepTheirStyleBits()
     {
-        var grid = new DrawerFrameGrid { Base = new FrameGridBase() };
+        var grid = new DrawerFrameGrid();
         Assert.Equal((0x10, 0x200, true), (grid.DisplayStyle, grid.TextMode, grid.EnableFrame));
+        Assert.Equal((0.1, 0.0), (grid.FrameThickness, grid.BaseOffset.X));
         grid.DisplayStyle = (int)GridDisplayStyle.showNull;
         grid.TextMode = (int)GridTextStyle.textGeography1;
         grid.EnableFrame = false;
@@ -166,8 +174,9 @@ public class ElementRulesTests
         grid.TextSize = 0.5;
         Assert.Equal((20.0, 30.0, 0.2), (grid.Base.StepX, grid.Base.StepY, grid.Base.Width));
 
-        var net = new DrawerFrameNet { Base = new FrameNetBase() };
+        var net = new DrawerFrameNet();
         Assert.Equal((0x10, 0xF, true), (net.DisplayStyle, net.TextMode, net.EnableFrame));
+        Assert.Equal(0.1, net.FrameThickness);
         net.TextMode = (int)GridingStyle.markLeftTop;
         net.DisplayStyle = (int)GridDisplayStyle.showCrossPoint;
         net.EnableFrame = false;

@@ -1,6 +1,7 @@
 using EltaVik.SigmaDrawerStyle;
 using EltaVikDrawLib;
 using SigmaDrawerElement;
+using System.Globalization;
 using Xunit;
 
 public class ElementXmlTests
@@ -126,19 +127,35 @@ public class ElementXmlTests
 
     /// <summary>
     /// One element of each group of tags whose values travel the same way: point labels, circle
-    /// geometry, corner coordinates with the grid's parts, text with its font, surface colour stops,
-    /// and the scale bar's point.
+    /// geometry, corner coordinates with the grid's parts, the net's colour and parts, text with its
+    /// font, surface colour stops, the scale bar's point, and the section's, block's and xyz's
+    /// value texts. Each saves back alike under a culture whose decimal separator is a comma.
     /// </summary>
     [Theory]
     [InlineData("<Element>\n    <CrossPoint Name=\"\">\n        <Base X=\"1\" Y=\"2\" Angle=\"0\" Z=\"-1E+101\" />\n        <Name1>一</Name1>\n        <Name2>二</Name2>\n        <Name3>三</Name3>\n        <Name4>四</Name4>\n    </CrossPoint>\n</Element>")]
-    [InlineData("<Element Color=\"255\">\n    <Arc Name=\"弧1\" Color=\"255\">\n        <Coordinate>5,5 7,8</Coordinate>\n        <Other Width=\"1\" Style=\"16\" StartAngle=\"30\" EndAngle=\"120\" />\n    </Arc>\n</Element>")]
-    [InlineData("<Element>\n    <FGrid Name=\"百格线\">\n        <Coordinate>0,0 1000,800</Coordinate>\n        <Base StepX=\"100\" StepY=\"50\" Height=\"0.2\" Width=\"0.08\" Style=\"29215\" />\n        <Other BX=\"0\" BY=\"0\" CX=\"1\" CY=\"1\" />\n        <Frame Color=\"255\" Thickness=\"0.1\" BlackFrame=\"true\" MarkName=\"\" Style=\"2313\" />\n    </FGrid>\n</Element>")]
-    [InlineData("<Element>\n    <Text Name=\"文字\" Color=\"255\">\n        <sizeScaleFix>true</sizeScaleFix>\n        <Coordinate>10,20,0</Coordinate>\n        <Font Height=\"-16\" Width=\"0\" Escapement=\"0\" Orientation=\"0\" Weight=\"700\" Italic=\"0\" Underline=\"0\" StrikeOut=\"0\" CharSet=\"134\" OutPrecision=\"0\" ClipPrecision=\"0\" Quality=\"0\" PitchAndFamily=\"0\" FaceName=\"宋体\" />\n        <String Line=\"1\">\n            <Item Value=\"你好\" />\n        </String>\n        <Other Height=\"3\" Width=\"6\" Angle=\"0\" Style=\"131392\" Script=\"0\" />\n    </Text>\n</Element>")]
-    [InlineData("<Element>\n    <Surface Name=\"曲面\">\n        <Other Times=\"2\" Alpha=\"255\" Style=\"69633\" />\n        <ColorRuler>\n            <Coordinate>10,20 40,220</Coordinate>\n            <RangeZ Zmin=\"0\" Zmax=\"100\" Delt=\"10\" />\n            <Other TextHeight=\"2\" Style=\"1\" Number=\"5\" DF=\"1\" RulerLabelVal=\"0\" />\n        </ColorRuler>\n        <MeshColor>\n            <Item Z=\"0\" Color=\"16711680\" />\n            <Item Z=\"100\" Color=\"255\" />\n        </MeshColor>\n        <LightEnable>true</LightEnable>\n        <LightAzimuth>45</LightAzimuth>\n        <LightElevation>30</LightElevation>\n        <LightIntensity>0.5</LightIntensity>\n        <ZScaleFactor>1</ZScaleFactor>\n    </Surface>\n</Element>")]
-    [InlineData("<Element>\n    <Proportion Name=\"比例尺\" Color=\"0\">\n        <Coordinate>100,200</Coordinate>\n        <Other ScaleLength=\"1000\" Number=\"5\" Style=\"8194\" Unit=\"米\" ScaleHeight=\"2\" />\n        <Text Height=\"10\" Width=\"4\" Coefficient=\"0.4\" Scale=\"1\" />\n    </Proportion>\n</Element>")]
+    [InlineData("<Element Color=\"255\">\n    <Arc Name=\"弧1\" Color=\"255\">\n        <Coordinate>5.5,5 7.75,8.25</Coordinate>\n        <Other Width=\"1\" Style=\"16\" StartAngle=\"30\" EndAngle=\"120\" />\n    </Arc>\n</Element>")]
+    [InlineData("<Element>\n    <FGrid Name=\"百格线\">\n        <Coordinate>0,0 1000.5,800</Coordinate>\n        <Base StepX=\"100\" StepY=\"50\" Height=\"0.2\" Width=\"0.08\" Style=\"29215\" />\n        <Other BX=\"0\" BY=\"0\" CX=\"1\" CY=\"1\" />\n        <Frame Color=\"255\" Thickness=\"0.1\" BlackFrame=\"true\" MarkName=\"\" Style=\"2313\" />\n    </FGrid>\n</Element>")]
+    [InlineData("<Element>\n    <Text Name=\"文字\" Color=\"255\">\n        <sizeScaleFix>true</sizeScaleFix>\n        <Coordinate>10.5,20,0</Coordinate>\n        <Font Height=\"-16\" Width=\"0\" Escapement=\"0\" Orientation=\"0\" Weight=\"700\" Italic=\"0\" Underline=\"0\" StrikeOut=\"0\" CharSet=\"134\" OutPrecision=\"0\" ClipPrecision=\"0\" Quality=\"0\" PitchAndFamily=\"0\" FaceName=\"宋体\" />\n        <String Line=\"1\">\n            <Item Value=\"你好\" />\n        </String>\n        <Other Height=\"3\" Width=\"6\" Angle=\"0\" Style=\"131392\" Script=\"0\" />\n    </Text>\n</Element>")]
+    [InlineData("<Element>\n    <Surface Name=\"曲面\">\n        <Other Times=\"2\" Alpha=\"255\" Style=\"69633\" />\n        <ColorRuler>\n            <Coordinate>10.5,20 40.5,220</Coordinate>\n            <RangeZ Zmin=\"0\" Zmax=\"100\" Delt=\"10\" />\n            <Other TextHeight=\"2\" Style=\"1\" Number=\"5\" DF=\"1\" RulerLabelVal=\"0\" />\n        </ColorRuler>\n        <MeshColor>\n            <Item Z=\"0\" Color=\"16711680\" />\n            <Item Z=\"100\" Color=\"255\" />\n        </MeshColor>\n        <LightEnable>true</LightEnable>\n        <LightAzimuth>45</LightAzimuth>\n        <LightElevation>30</LightElevation>\n        <LightIntensity>0.5</LightIntensity>\n        <ZScaleFactor>1</ZScaleFactor>\n    </Surface>\n</Element>")]
+    [InlineData("<Element>\n    <Proportion Name=\"比例尺\" Color=\"0\">\n        <Coordinate>100.5,200</Coordinate>\n        <Other ScaleLength=\"1000\" Number=\"5\" Style=\"8194\" Unit=\"米\" ScaleHeight=\"2\" />\n        <Text Height=\"10\" Width=\"4\" Coefficient=\"0.4\" Scale=\"1\" />\n    </Proportion>\n</Element>")]
+    [InlineData("<Element>\n    <FNetting Name=\"网\" Color=\"255\">\n        <Coordinate>0,0 1000,800</Coordinate>\n        <Base StepX=\"100\" StepY=\"50\" Height=\"0.2\" Width=\"0.08\" ProjectionStr=\"\" L1=\"0.2\" L2=\"0.2\" B1=\"0.2\" B2=\"0.2\" Style=\"28703\" />\n        <Frame Color=\"0\" Thickness=\"0.1\" BlackFrame=\"true\" MarkName=\"\" Style=\"2313\" />\n    </FNetting>\n</Element>")]
+    [InlineData("<Element>\n    <Section Name=\"S1\">\n        <Coordinate>120.5,88.25</Coordinate>\n        <Base TraceCount=\"0\" SampleCount=\"0\" SampleStep=\"0\" DataType=\"0\" FormatCode=\"0\" Flag=\"585\" IsPC=\"0\" Times=\"1.3\" />\n    </Section>\n</Element>")]
+    [InlineData("<Element>\n    <Block Name=\"块\" Flags=\"0\">\n        <Range>1.5, 2.5, 30.5, 40.5</Range>\n    </Block>\n</Element>")]
+    [InlineData("<Element>\n    <Xyz Name=\"30\">\n        <Base Value=\"1.5,2.5,30\" X=\"1.5\" Y=\"2.5\" Z=\"30\" />\n    </Xyz>\n</Element>")]
     public void ElementSavesBackAsItWasLoaded(string xml)
     {
         Assert.Equal(xml, Lf(DrawerElementHelp.Serialize(DrawerElementHelp.Deserialize(xml))));
+
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(xml, Lf(DrawerElementHelp.Serialize(DrawerElementHelp.Deserialize(xml))));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -1,7 +1,10 @@
 using EltaVik.SigmaDrawerStyle;
 using EltaVik.SigmaDrawerUtil;
 using SigmaDrawerElement;
+using SigmaDrawerElement.Descriptor;
 using System.ComponentModel;
+using System.Globalization;
+using System.Xml.Serialization;
 using Xunit;
 
 public class PropertyGridTests
@@ -84,6 +87,22 @@ public class PropertyGridTests
         Assert.Equal("\t圆", Category(new DrawerEllipse(), nameof(DrawerEllipse.CenterPoint)));
         Assert.Equal("\t圆", Category(new DrawerCircle(), nameof(DrawerCircle.RadiusSize)));
         Assert.Equal("其他", Category(new DrawerArc(), nameof(DrawerArc.Layer)));
+
+        // The attribute is made again each time the class's attributes are read; the descriptor is
+        // hooked on only once.
+        int refreshed = 0;
+        RefreshEventHandler count = e => refreshed += e.TypeChanged == typeof(DrawerArc) ? 1 : 0;
+        TypeDescriptor.Refreshed += count;
+        try
+        {
+            typeof(DrawerArc).GetCustomAttributes(true);
+            new DrawerArcInfoAttribute();
+        }
+        finally
+        {
+            TypeDescriptor.Refreshed -= count;
+        }
+        Assert.Equal(0, refreshed);
     }
 
     [Fact]
@@ -141,10 +160,12 @@ public class PropertyGridTests
     [Fact]
     public void GridColorItemsTakeTheStopsRangeWhenTheRangeIsFlat()
     {
-        var colors = new GradientColors { ZMin = 0, ZMax = 120 };
+        var colors = new GradientColors { ZMin = -10, ZMax = 130 };
         colors.AddRange(new[] { 0, 40, 120 }.Select(z => new GradientColorItem { Z = z, Color = Color.Red }));
         var scene = new VtkScene();
+        var legend = new PropertyContext(scene, nameof(VtkScene.RulerRangeZ));
         scene.SetColors(colors);
+        Assert.Equal("-10, 130", legend.Text);
         scene.RangeZ = new ValueRange(50, 50);
 
         var items = scene.GridColorItems;
@@ -152,5 +173,37 @@ public class PropertyGridTests
         Assert.Equal(new[] { 0.0, 40, 120 }, items.Select(i => i.Z));
         Assert.Equal((0.0, 120.0), (items.ZMin, items.ZMax));
         Assert.Equal(3, scene.MeshColor.Items.Count);
+        // The legend takes the stops' range, and the surface Z range stays as it was set.
+        Assert.Equal("0, 120", legend.Text);
+        Assert.Equal((50.0, 50.0), (scene.RangeZ.Zmin, scene.RangeZ.Zmax));
+        colors.ZMax = 100;
+        scene.GridColorItems = colors;
+        Assert.Equal("-10, 100", legend.Text);
+    }
+
+    [Fact]
+    public void SceneSavesItsLegendRangeAndWellTypesToXml()
+    {
+        var scene = new VtkScene { RulerRangeZ = new ValueRange(5, 95.5) };
+        scene.ColorRuler.Coordinate.Text = "10.5,20 40.5,220";
+        scene.WellTypeColorList[1].Type = "注水井";
+        var serializer = new XmlSerializer(typeof(VtkScene));
+        var xml = new StringWriter();
+        VtkScene loaded;
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            serializer.Serialize(xml, scene);
+            loaded = (VtkScene)serializer.Deserialize(new StringReader(xml.ToString()));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
+        Assert.Equal((5.0, 95.5), (loaded.RulerRangeZ.Zmin, loaded.RulerRangeZ.Zmax));
+        Assert.Equal("10.5,20 40.5,220", loaded.ColorRuler.Coordinate.Text);
+        Assert.Equal(new[] { "油井", "注水井", "气井" }, loaded.WellTypeColorList.Select(i => i.Type));
     }
 }
