@@ -102,8 +102,7 @@ namespace SigmaDrawerElement
         {
             get 
             {
-                // Base is created on demand because the color may be read by the grid or the
-                // serializer before a Base element has been deserialized.
+                // Base is created again on demand, should it have been set to null.
                 if (Base == null)
                 {
                     Base = new FrameNetBase();
