@@ -209,12 +209,12 @@ public class DrawerSurface:ElementBase
 
 
     [XmlIgnore]
-    [TypeConverter(typeof(MeshAlphaTypeConverter1))]
+    [TypeConverter(typeof(MeshTransparentTypeConverter))]
     [PropertyOrder(2)]
     [Category("曲面")]
     [DisplayName("透明处理")]
     [ReadOnly(false)]
-    public int OtherStyle1
+    public int OtherTransparentStyle
     {
         // Bits 0x2C000 of Other.Style hold the transparency mode; the setter clears them first so
         // switching modes never leaves old bits set.
@@ -271,15 +271,16 @@ public class DrawerSurface:ElementBase
 
 
     [XmlIgnore]
-    [TypeConverter(typeof(MeshAlphaTypeConverter2))]
+    [TypeConverter(typeof(MeshDifferentialTypeConverter))]
     [Category("曲面")]
     [DisplayName("处理方式")]
     [PropertyOrder(4)]
-    public int OtherStyle2
+    public int OtherDifferentialStyle
     {
         get
         {
-            // Bits 0x770 hold the processing mode and are replaced as a group, like OtherStyle1.
+            // Bits 0x770 hold the processing mode and are replaced as a group, like
+            // OtherTransparentStyle.
             return Other.Style&0x770;
         }
         set

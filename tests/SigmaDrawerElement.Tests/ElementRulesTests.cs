@@ -132,15 +132,15 @@ public class ElementRulesTests
         Assert.Equal(45f, surface.LightAzimuth);
 
         Assert.Equal(0x11001, surface.Other.Style);
-        surface.OtherStyle1 = 0x4000;
-        surface.OtherStyle1 = 0x20000;
-        surface.OtherStyle2 = 0x40;
+        surface.OtherTransparentStyle = 0x4000;
+        surface.OtherTransparentStyle = 0x20000;
+        surface.OtherDifferentialStyle = 0x40;
         surface.AutoUpdate = true;
         surface.RulerShow = false;
         surface.RulerStyleReverse = true;
         surface.RulerStyle = 0x2;
         Assert.Equal(0x20000 | 0x40 | 0x2000 | 0x10001, surface.Other.Style);
-        Assert.Equal((0x20000, 0x40), (surface.OtherStyle1, surface.OtherStyle2));
+        Assert.Equal((0x20000, 0x40), (surface.OtherTransparentStyle, surface.OtherDifferentialStyle));
         Assert.Equal(0x12, surface.ColorRuler.Other.Style);
 
         surface.RangeZ = new ValueRange(10, 90);

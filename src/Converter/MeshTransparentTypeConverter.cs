@@ -13,7 +13,7 @@ namespace SigmaDrawerElement.Converter
     /// <summary>
     /// 枚举String类
     /// </summary>
-    public class MeshAlphaTypeConverter1 : EnumConverter<MeshAlphaType>
+    public class MeshTransparentTypeConverter : EnumConverter<MeshAlphaType>
     {
         /// <summary>
         /// Transparency choices; ZERO is 0, the same value as MESH_DIFFERENTIAL_NONE, so both read

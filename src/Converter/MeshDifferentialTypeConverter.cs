@@ -13,7 +13,7 @@ namespace SigmaDrawerElement.Converter
     /// <summary>
     /// 枚举String类
     /// </summary>
-    public class MeshAlphaTypeConverter2 : EnumConverter<MeshAlphaType>
+    public class MeshDifferentialTypeConverter : EnumConverter<MeshAlphaType>
     {
         /// <summary>
         /// Derivative choices; the zero entry doubles as "none" because IMAGE_TRANSPARENT_ZERO and
