@@ -194,7 +194,7 @@ public enum SectionViewMode
     Yellow,
     RedGreen,
     RedBlue,
-    Epidemic,
+    Popular,
     RedYellow,
     ViewBlack = 0x1000,
     ViewRed = 0x2000,

@@ -165,7 +165,7 @@ namespace SigmaDrawerElement
         public int SolidMode2ViewMode(int nSolidMode)
         {
             int nViewMode = 0;
-            // This mapping is not one-to-one. Epidemic maps to the same view as RedGreen, and
+            // This mapping is not one-to-one. Popular maps to the same view as RedGreen, and
             // RedYellow to the same view as RedBlue, so reading SolidMode back gives RedGreen or
             // RedBlue instead.
             switch (nSolidMode)
@@ -197,7 +197,7 @@ namespace SigmaDrawerElement
                         nViewMode |= (int)SectionViewMode.ViewYellow;
                         break;
                     }
-                case (int)SectionViewMode.Epidemic:
+                case (int)SectionViewMode.Popular:
                 case (int)SectionViewMode.RedGreen:
                     {
                         nViewMode |= (int)SectionViewMode.ViewRedGreen;

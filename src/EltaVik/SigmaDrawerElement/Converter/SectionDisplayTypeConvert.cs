@@ -4,7 +4,7 @@ using SigmaDrawerElement;
 namespace EltaVik.SigmaDrawerElement.Converter
 {
     /// <summary>
-    /// The solid modes of a seismic section by name. Epidemic and RedYellow share the view of
+    /// The solid modes of a seismic section by name. Popular and RedYellow share the view of
     /// RedGreen and RedBlue, so they read back as those.
     /// </summary>
     public class SectionDisplayTypeConvert : EnumConverter<SectionViewMode>
@@ -20,7 +20,7 @@ namespace EltaVik.SigmaDrawerElement.Converter
                 { SectionViewMode.Yellow, "黄色" },
                 { SectionViewMode.RedGreen, "红绿" },
                 { SectionViewMode.RedBlue, "红蓝" },
-                { SectionViewMode.Epidemic, "流行色" },
+                { SectionViewMode.Popular, "流行色" },
                 { SectionViewMode.RedYellow, "红黄" },
             };
         }
