@@ -26,7 +26,7 @@ public class DrawerDonut : ElementBase
     /// WidthStyle value 4 measures the radius at the outer edge, 1 at the middle of the band, and
     /// any other value at the inner edge.
     /// </summary>
-    private int widthStyle = 4;
+    private int widthStyle = (int)EllipseStyle.ELLIPSE_WIDTH_INNER;
 
     public DrawerDonut()
     {
@@ -66,11 +66,11 @@ public class DrawerDonut : ElementBase
         get
         {
             // Example: BR=8, ER=10 gives R=10 for style 4, 9 for style 1 and 8 otherwise.
-            if (WidthStyle == 4)
+            if (WidthStyle == (int)EllipseStyle.ELLIPSE_WIDTH_INNER)
             {
                 return BaseData.ER;
             }
-            else if (WidthStyle == 1)
+            else if (WidthStyle == (int)EllipseStyle.ELLIPSE_WIDTH_CENTER)
             {
                 return (BaseData.BR + BaseData.ER) / 2.0;
             }
@@ -84,12 +84,12 @@ public class DrawerDonut : ElementBase
             // Width is read before either radius changes so the band keeps its thickness; with w=2
             // and value 9 in style 1, ER becomes 10 and BR becomes 8.
             double w = Width;
-            if (WidthStyle == 4)
+            if (WidthStyle == (int)EllipseStyle.ELLIPSE_WIDTH_INNER)
             {
                 BaseData.ER = value;
                 BaseData.BR = BaseData.ER - w;
             }
-            else if (widthStyle == 1)
+            else if (widthStyle == (int)EllipseStyle.ELLIPSE_WIDTH_CENTER)
             {
                 BaseData.ER = value + w * 0.5;
                 BaseData.BR = value - w * 0.5;
@@ -117,13 +117,13 @@ public class DrawerDonut : ElementBase
             // The anchor edge stays put: style 1 keeps the middle fixed, style 2 keeps BR, and
             // every other style keeps ER. This differs from R, which treats only style 4 as
             // outer-anchored.
-            if (widthStyle == 1)
+            if (widthStyle == (int)EllipseStyle.ELLIPSE_WIDTH_CENTER)
             {
                 double middle = (BaseData.BR + BaseData.ER) / 2.0;
                 BaseData.ER = middle + value / 2.0;
                 BaseData.BR = middle - value / 2.0;
             }
-            else if (widthStyle == 2)
+            else if (widthStyle == (int)EllipseStyle.ELLIPSE_WIDTH_OUTTER)
             {
                 BaseData.ER = BaseData.BR + value;
             }

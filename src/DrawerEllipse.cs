@@ -107,10 +107,10 @@ namespace SigmaDrawerElement
         {
             // The width position is kept in the low three bits of Style, so values 0 to 7 fit
             // without disturbing the higher bits.
-            get { return Other.Style & 0x07; }
+            get { return Other.Style & (int)EllipseStyle.ELLIPSE_WIDTH_ALL; }
             set
             {
-                Other.Style &= ~0x07;
+                Other.Style &= ~(int)EllipseStyle.ELLIPSE_WIDTH_ALL;
                 // The value is ORed in unmasked, so a value above 7 also sets bits outside the
                 // width-position field.
                 Other.Style |= value;

@@ -132,11 +132,11 @@ namespace SigmaDrawerElement
             {
                 // Label mode uses bits 8 to 11 plus bit 17 (mask 0x20f00). The value is not masked
                 // before the OR.
-                return this.Base.Style & 0x20f00;
+                return this.Base.Style & (int)GridTextStyle.textAll;
             }
             set
             {
-                this.Base.Style &= ~0x20f00;
+                this.Base.Style &= ~(int)GridTextStyle.textAll;
                 this.Base.Style |= value;
             }
         }

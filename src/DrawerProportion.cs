@@ -134,14 +134,14 @@ namespace SigmaDrawerElement
             set
             {
                 // DisplayStyle and AlignHorizion share Other.Style. This clears only the display
-                // bits (mask 28672, 0x7000) so the alignment bits in the low three bits survive.
-                Other.Style &= ~28672;
+                // bits (mask styleAll, 0x7000) so the alignment bits in the low three bits survive.
+                Other.Style &= ~(int)ProportionStyle.styleAll;
                 Other.Style |= value;
             }
             
             // Returns the masked bits, not a small index, so the converter works with values
             // inside 0x7000.
-            get => Other.Style & 28672;
+            get => Other.Style & (int)ProportionStyle.styleAll;
         }
         
         /// <summary>

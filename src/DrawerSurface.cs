@@ -186,7 +186,7 @@ public class DrawerSurface:ElementBase
         {
             // Bit 0x2000 of Other.Style holds the auto-set flag; other bits of Style are kept
             // untouched.
-            if((Other.Style&0x2000)>0)
+            if((Other.Style&(int)MeshAlphaType.MESH_UPDATE_RULER)>0)
             {
                 return true;
             }
@@ -199,10 +199,10 @@ public class DrawerSurface:ElementBase
         {
             if(value)
             {
-                Other.Style|=0x2000;
+                Other.Style|=(int)MeshAlphaType.MESH_UPDATE_RULER;
             }else
             {
-                Other.Style&=~0x2000;
+                Other.Style&=~(int)MeshAlphaType.MESH_UPDATE_RULER;
             }
         }
     }
@@ -220,13 +220,13 @@ public class DrawerSurface:ElementBase
         // switching modes never leaves old bits set.
         get
         {
-            return Other.Style&0x2C000;
+            return Other.Style&(int)MeshAlphaType.IMAGE_TRANSPARENT_ALL;
         }
         set
         {
             // The incoming value is OR-ed in unmasked, so a value with bits outside 0x2C000 also
             // changes other flags.
-            Other.Style&=~0x2C000;
+            Other.Style&=~(int)MeshAlphaType.IMAGE_TRANSPARENT_ALL;
             Other.Style|=value;
         }
     }
@@ -281,12 +281,12 @@ public class DrawerSurface:ElementBase
         {
             // Bits 0x770 hold the processing mode and are replaced as a group, like
             // OtherTransparentStyle.
-            return Other.Style&0x770;
+            return Other.Style&(int)MeshAlphaType.MESH_DIFFERENTIAL_ALL;
         }
         set
         {
 
-            Other.Style&=~0x770;
+            Other.Style&=~(int)MeshAlphaType.MESH_DIFFERENTIAL_ALL;
             Other.Style|=value;
         }
     }
@@ -383,16 +383,16 @@ public class DrawerSurface:ElementBase
         get
         {
             // Bit 0x1000 of Other.Style controls whether the ruler is drawn.
-            return (Other.Style&0x1000)==0x1000;
+            return (Other.Style&(int)MeshAlphaType.MESH_DRAW_RULER)==(int)MeshAlphaType.MESH_DRAW_RULER;
         }
         set
         {
             if(value)
             {
-                Other.Style|=0x1000;
+                Other.Style|=(int)MeshAlphaType.MESH_DRAW_RULER;
             }else
             {
-                Other.Style&=~0x1000;
+                Other.Style&=~(int)MeshAlphaType.MESH_DRAW_RULER;
             }
         }
     }
@@ -409,16 +409,16 @@ public class DrawerSurface:ElementBase
         {
             // Reverse flag is bit 0x10 of the ruler's own style, separate from the surface's style
             // bits.
-            return (ColorRuler.Other.Style&0x10)==0x10;
+            return (ColorRuler.Other.Style&(int)MeshRulerIdea.COLOR_RULER_REVERSAL)==(int)MeshRulerIdea.COLOR_RULER_REVERSAL;
         }
         set
         {
             if(value)
             {
-                ColorRuler.Other.Style|=0x10;
+                ColorRuler.Other.Style|=(int)MeshRulerIdea.COLOR_RULER_REVERSAL;
             }else
             {
-                ColorRuler.Other.Style&=~0x10;
+                ColorRuler.Other.Style&=~(int)MeshRulerIdea.COLOR_RULER_REVERSAL;
             }
         }
     }
@@ -434,11 +434,11 @@ public class DrawerSurface:ElementBase
         get
         {
             // Low four bits of the ruler style select the display mode, so valid values are 0..15.
-            return ColorRuler.Other.Style&0x0F;
+            return ColorRuler.Other.Style&(int)MeshRulerIdea.COLOR_RULER_HV_ALL;
         }
         set
         {
-            ColorRuler.Other.Style&=~0x0F;
+            ColorRuler.Other.Style&=~(int)MeshRulerIdea.COLOR_RULER_HV_ALL;
             ColorRuler.Other.Style|=value;
         }
     }

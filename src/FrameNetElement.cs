@@ -91,7 +91,7 @@ namespace SigmaDrawerElement
         {
             // Text mode occupies the low four bits of Style and shares the same word with the
             // display style and the frame flag.
-            get => Base.Style & 0xF; set { Base.Style &= ~0xF; Base.Style |= value; }
+            get => Base.Style & (int)GridingStyle.markAllSide; set { Base.Style &= ~(int)GridingStyle.markAllSide; Base.Style |= value; }
         }
         [XmlIgnore]
         [Editor(typeof(PropertyEditorColor), typeof(UITypeEditor))]
@@ -212,11 +212,11 @@ namespace SigmaDrawerElement
         {
             // Bit 0x4000 of Style switches the outer frame on; the default Style 0x701F has it
             // cleared.
-            get => (Base.Style & 0x4000) == 0 ? false : true;
+            get => (Base.Style & (int)GridingStyle.showOutFrame) == 0 ? false : true;
             set
             {
-                if (value) Base.Style |= 0x4000;
-                else Base.Style &= ~0x4000;
+                if (value) Base.Style |= (int)GridingStyle.showOutFrame;
+                else Base.Style &= ~(int)GridingStyle.showOutFrame;
             }
         }
         [XmlIgnore]
