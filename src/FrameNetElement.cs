@@ -211,7 +211,7 @@ namespace SigmaDrawerElement
         public bool EnableFrame
         {
             // Bit 0x4000 of Style switches the outer frame on; the default Style 0x701F has it
-            // cleared.
+            // set.
             get => (Base.Style & (int)GridingStyle.showOutFrame) == 0 ? false : true;
             set
             {

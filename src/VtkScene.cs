@@ -804,8 +804,8 @@ namespace SigmaDrawerElement
                 // entries match, the last one in the configuration sets the colour.
                 foreach (WellTypeColorItem preColorItem in WellTypeColorConfig)
                 {
-                    // On .NET 8 the GB2312 encoding is only available after the code-pages
-                    // encoding provider has been registered. Without it, this call throws.
+                    // A runtime without the GB2312 code page (under Mono, one without its CJK
+                    // code pages) throws here.
                     Encoding gb2312Encoding = Encoding.GetEncoding("GB2312");
                     byte[] preStrByte = gb2312Encoding.GetBytes(preColorItem.Type);
                     // Round-trips the configured name through GB2312. Characters the code page
