@@ -16,8 +16,6 @@ public class DrawerDonut : ElementBase
     [Browsable(false)]
     public DonutBase BaseData { get; set; } = new DonutBase();
 
-    private PropertyPoint center = new PropertyPoint();
-
     [XmlAttribute("Color")]
     [Browsable(false)]
     public int ColorRef;

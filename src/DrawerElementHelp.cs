@@ -149,8 +149,6 @@ namespace SigmaDrawerElement
                 XmlSerializerNamespaces xsn = new XmlSerializerNamespaces();
                 // An empty prefix and namespace keep xmlns attributes out of the output.
                 xsn.Add(string.Empty, string.Empty);
-                XmlAttributeOverrides Xao = new XmlAttributeOverrides();
-                XmlAttributes attrs = new XmlAttributes();
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(DrawerElementProperty));
                 xmlSerializer.Serialize(writer, element, xsn);
             }

@@ -59,7 +59,7 @@ namespace SigmaDrawerElement
             {
                 // Refreshed from Coordinate on every read; the set accessor does nothing, so the
                 // size cannot be edited.
-                this.sizeDelta = new SizeF((float)Coordinate.SizeDelta.Width, (float)Coordinate.SizeDelta.Height);
+                this.sizeDelta = new SizeF(Coordinate.SizeDelta.Width, Coordinate.SizeDelta.Height);
                 return this.sizeDelta;
             }
             private set {; }        //此参数无set方法，不允许修改

@@ -71,8 +71,8 @@ namespace SigmaDrawerElement
             }
             set
             {
-                this.Base.StepX = (double)value.X;
-                this.Base.StepY = (double)value.Y;
+                this.Base.StepX = value.X;
+                this.Base.StepY = value.Y;
             }
         }
 

@@ -33,7 +33,7 @@ public class DrawerXyz : ElementBase
         {
             // X, Y and Z are stored on Base, which serialises them both as separate attributes and
             // as the combined Value string.
-            return Base.X; ;
+            return Base.X;
         }
         set
         {
@@ -110,8 +110,6 @@ public class DrawerXyzBase
             Z = Convert.ToDouble(values[2], CultureInfo.InvariantCulture);
         }
     }
-
-    private string dataValue = "";
 
     [XmlAttribute]
     public double X { get; set; }
