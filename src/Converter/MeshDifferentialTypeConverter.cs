@@ -16,14 +16,13 @@ namespace SigmaDrawerElement.Converter
     public class MeshDifferentialTypeConverter : EnumConverter<MeshAlphaType>
     {
         /// <summary>
-        /// Derivative choices; the zero entry doubles as "none" because IMAGE_TRANSPARENT_ZERO and
-        /// MESH_DIFFERENTIAL_NONE are both 0. Combined bits such as ALL are not offered.
+        /// Derivative choices, none among them; combined bits such as ALL are not offered.
         /// </summary>
         protected override Dictionary<MeshAlphaType, string> CreateMaps()
         {
             return new Dictionary<MeshAlphaType, string>
             {
-                { MeshAlphaType.IMAGE_TRANSPARENT_ZERO, "无" },
+                { MeshAlphaType.MESH_DIFFERENTIAL_NONE, "无" },
 
                 { MeshAlphaType.MESH_DIFFERENTIAL_X, "X方向一阶偏导" },
                 { MeshAlphaType.MESH_DIFFERENTIAL_Y, "Y方向一阶偏导" },
